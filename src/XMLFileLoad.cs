@@ -20,7 +20,8 @@ namespace GalleRen
         public string NowNodeName { get; set; }
 
         /// <summary>
-        /// Parses every child of ChipInfo/ChipList into xmlData, keyed by the element name. Missing
+        /// Parses every child of ChipInfo/ChipList into xmlData, keyed by the element name, in place
+        /// of what an earlier load put there. Missing
         /// TinFileName, ChangeInto or EvBoard children and missing attributes become empty strings
         /// or 0. Missing CustomID, InsideID or Check_InsideID elements throw
         /// NullReferenceException.
@@ -33,6 +34,7 @@ namespace GalleRen
             // First() throws InvalidOperationException if ChipInfo has no ChipList child.
             var data1 = ((XmlNode)xml.SelectSingleNode("ChipInfo")).ChildNodes.Cast<XmlNode>().First(x => x.Name == "ChipList");
 
+            xmlData.Clear();
             /*多个ChipList节点，在这里进行每个不同的芯片选项的要素加载*/
             foreach (XmlNode item in data1.ChildNodes)
             {

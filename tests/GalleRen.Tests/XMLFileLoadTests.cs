@@ -81,6 +81,9 @@ namespace GalleRen.Tests
             Assert.Equal("w25q64.tin", chip.tinFileName);
             Assert.Same(chip, loader.GetNodeValues("W25Q64", 1, path));
             Assert.Null(loader.GetNodeValues("W25Q128", 2, path));
+            Assert.NotSame(chip, loader.GetNodeValues("W25Q64", 0, path));
+            Assert.Equal("MX25L64", loader.GetNodeValues("MX25L64", 0, Write(BareChip)).OutsideName);
+            Assert.Null(loader.GetNodeValues("W25Q64", 1, path));
         }
 
         [Fact]
