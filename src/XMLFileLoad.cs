@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
-using GalleRen;
 
 namespace GalleRen
 {
@@ -32,14 +31,13 @@ namespace GalleRen
             xml.Load(xmlFilePath);
 
             // First() throws InvalidOperationException if ChipInfo has no ChipList child.
-            var data1 = ((XmlNode)xml.SelectSingleNode("ChipInfo")).ChildNodes.Cast<XmlNode>().First(x => x.Name == "ChipList");
+            var data1 = xml.SelectSingleNode("ChipInfo").ChildNodes.Cast<XmlNode>().First(x => x.Name == "ChipList");
 
             xmlData.Clear();
             /*多个ChipList节点，在这里进行每个不同的芯片选项的要素加载*/
             foreach (XmlNode item in data1.ChildNodes)
             {
                 TorlariaXml node1 = new TorlariaXml();
-                XmlElement xnEle = item["TinFileName"];
 
                 node1.OutsideName = item.Name;
                 node1.tinFileName = item["TinFileName"].GetInnerText();
@@ -47,7 +45,6 @@ namespace GalleRen
                 node1.EVBoard = item["EvBoard"].GetInnerText();
 
                 XmlNode customID = item["CustomID"];
-                XmlAttribute attribute = customID.Attributes["OriginalID"];
                 node1.OriginalID = customID.Attributes["OriginalID"].GetValue();
                 node1.IsCustom = customID.Attributes["Enable"].GetValue().ToInt();
                 node1.MapNum = customID.Attributes["MapNum"].GetValue().ToInt();
@@ -104,11 +101,10 @@ namespace GalleRen
         /// </summary>
         public ITorlariaXml GetNodeValues(string NodeName, int num, string XmlPath)
         {
-            bool isLoadSuccess = false;
             if (num < 1)
                 LoadXmlData(XmlPath);
             if (NowNodeName != NodeName)
-                isLoadSuccess = xmlData.TryGetValue(NodeName, out xmlNodeData);
+                xmlData.TryGetValue(NodeName, out xmlNodeData);
             return xmlNodeData;
         }
     }
