@@ -31,51 +31,51 @@ namespace GalleRen
             xml.Load(xmlFilePath);
 
             // First() throws InvalidOperationException if ChipInfo has no ChipList child.
-            var data1 = xml.SelectSingleNode("ChipInfo").ChildNodes.Cast<XmlNode>().First(x => x.Name == "ChipList");
+            var chipList = xml.SelectSingleNode("ChipInfo").ChildNodes.Cast<XmlNode>().First(x => x.Name == "ChipList");
 
             xmlData.Clear();
             /*多个ChipList节点，在这里进行每个不同的芯片选项的要素加载*/
-            foreach (XmlNode item in data1.ChildNodes)
+            foreach (XmlNode item in chipList.ChildNodes)
             {
-                TorlariaXml node1 = new TorlariaXml();
+                TorlariaXml chip = new TorlariaXml();
 
-                node1.OutsideName = item.Name;
-                node1.tinFileName = item["TinFileName"].GetInnerText();
-                node1.changeInto = item["ChangeInto"].GetInnerText();
-                node1.EVBoard = item["EvBoard"].GetInnerText();
+                chip.OutsideName = item.Name;
+                chip.tinFileName = item["TinFileName"].GetInnerText();
+                chip.changeInto = item["ChangeInto"].GetInnerText();
+                chip.EVBoard = item["EvBoard"].GetInnerText();
 
                 XmlNode customID = item["CustomID"];
-                node1.OriginalID = customID.Attributes["OriginalID"].GetValue();
-                node1.IsCustom = customID.Attributes["Enable"].GetValue().ToInt();
-                node1.MapNum = customID.Attributes["MapNum"].GetValue().ToInt();
+                chip.OriginalID = customID.Attributes["OriginalID"].GetValue();
+                chip.IsCustom = customID.Attributes["Enable"].GetValue().ToInt();
+                chip.MapNum = customID.Attributes["MapNum"].GetValue().ToInt();
 
                 var ExternName = item["MultiExternName"];
                 if (ExternName != null)
-                    node1.multiExternName = ExternName.ChildNodes.Cast<XmlNode>().Where(x => x.Name == "Item").Select(x => x.GetInnerText()).ToArray();
+                    chip.multiExternName = ExternName.ChildNodes.Cast<XmlNode>().Where(x => x.Name == "Item").Select(x => x.GetInnerText()).ToArray();
 
                 /*InsideID相关解析*/
                 var InsideID = item["InsideID"];
                 var InsideID_list = InsideID.ChildNodes.Cast<XmlNode>();
-                node1.IsExistInsideID = InsideID.Attributes["IsExist"].GetValue().ToInt();
-                node1.IDErrSpecialMsgType = InsideID.Attributes["IDErrSpecialMsgType"].GetValue().ToInt();                
+                chip.IsExistInsideID = InsideID.Attributes["IsExist"].GetValue().ToInt();
+                chip.IDErrSpecialMsgType = InsideID.Attributes["IDErrSpecialMsgType"].GetValue().ToInt();                
                 // FirstOrDefault may yield null; GetInnerText turns that into an empty string and
                 // ToInt turns that into 0.
-                node1.InsideID_Default = InsideID_list.FirstOrDefault(x => x.Name == "Default").GetInnerText().ToInt();
-                node1.InsideID_Debug = InsideID_list.Where(x => x.Name == "Debug").Select(x => x.GetInnerText().ToInt()).ToArray();
-                node1.InsideID_SpecailMsg = InsideID_list.Where(x => x.Name == "SpecialMsg").Select(x => x.GetInnerText().ToInt()).ToArray();
-                node1.InsideID_Others = InsideID_list.Where(x => x.Name == "Others").Select(x => x.GetInnerText().ToInt()).ToArray();
-                node1.InsideID_Bypass = InsideID_list.Where(x => x.Name == "Bypass").Select(x => x.GetInnerText().ToInt()).ToArray();
+                chip.InsideID_Default = InsideID_list.FirstOrDefault(x => x.Name == "Default").GetInnerText().ToInt();
+                chip.InsideID_Debug = InsideID_list.Where(x => x.Name == "Debug").Select(x => x.GetInnerText().ToInt()).ToArray();
+                chip.InsideID_SpecailMsg = InsideID_list.Where(x => x.Name == "SpecialMsg").Select(x => x.GetInnerText().ToInt()).ToArray();
+                chip.InsideID_Others = InsideID_list.Where(x => x.Name == "Others").Select(x => x.GetInnerText().ToInt()).ToArray();
+                chip.InsideID_Bypass = InsideID_list.Where(x => x.Name == "Bypass").Select(x => x.GetInnerText().ToInt()).ToArray();
 
                 /*InsideID的检测相关参数解析*/
                 var Check_InsideID = item["Check_InsideID"];
                 var Check_InsideID_list = Check_InsideID.ChildNodes.Cast<XmlNode>();
-                node1.IsDefaultCheckID = Check_InsideID.Attributes["UseDefault"].GetValue().ToInt();
-                node1.IsForceCheckFullID = Check_InsideID.Attributes["ForceCheckFullID"].GetValue().ToInt();
-                node1.Check_DebugMode = Check_InsideID_list.Where(x => x.Name == "DebugMode").Select(x => x.GetInnerText()).ToArray();
-                node1.Check_DownloadMode = Check_InsideID_list.Where(x => x.Name == "DownloadMode").Select(x => x.GetInnerText()).ToArray();                
+                chip.IsDefaultCheckID = Check_InsideID.Attributes["UseDefault"].GetValue().ToInt();
+                chip.IsForceCheckFullID = Check_InsideID.Attributes["ForceCheckFullID"].GetValue().ToInt();
+                chip.Check_DebugMode = Check_InsideID_list.Where(x => x.Name == "DebugMode").Select(x => x.GetInnerText()).ToArray();
+                chip.Check_DownloadMode = Check_InsideID_list.Where(x => x.Name == "DownloadMode").Select(x => x.GetInnerText()).ToArray();                
                 // Hex text, so for example "FF" becomes 255.
-                node1.FinalAnd = item["FinalAnd"].GetInnerText().ToInt();
-                node1.IDByte0AndValue = item["IDByte0AndValue"].GetInnerText().ToInt();
+                chip.FinalAnd = item["FinalAnd"].GetInnerText().ToInt();
+                chip.IDByte0AndValue = item["IDByte0AndValue"].GetInnerText().ToInt();
 
                 /*ID匹配不通过打印信息解析*/
                 var IDUnmatched_Msg = item["IDUnmatched_Msg"];
@@ -84,14 +84,14 @@ namespace GalleRen
                 if(IDUnmatched_Msg != null)
                 {
                     var IDUnmatched_Msg_list = IDUnmatched_Msg.ChildNodes.Cast<XmlNode>();
-                    node1.IDSpecialMsg_debug = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "DebugMode").GetInnerText();
-                    node1.IDSpecialMsg_download = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "DownloadMode").GetInnerText();
-                    node1.IsEnableIDUnmatchMsg = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "Enable").GetInnerText().ToInt();
+                    chip.IDSpecialMsg_debug = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "DebugMode").GetInnerText();
+                    chip.IDSpecialMsg_download = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "DownloadMode").GetInnerText();
+                    chip.IsEnableIDUnmatchMsg = IDUnmatched_Msg_list.FirstOrDefault(x => x.Name == "Enable").GetInnerText().ToInt();
                 }
 
                 // Dictionary.Add throws ArgumentException on a duplicate key, so two ChipList
                 // children with the same element name abort the load partway through.
-                xmlData.Add(item.Name, node1);
+                xmlData.Add(item.Name, chip);
             }
         }
 
@@ -115,31 +115,31 @@ namespace GalleRen
         /// Parses base-16 text, so "1A" gives 26. Null or whitespace gives 0, and non-hex text
         /// throws FormatException.
         /// </summary>
-        public static int ToInt(this string str1)
+        public static int ToInt(this string text)
         {
-            if (string.IsNullOrWhiteSpace(str1))
+            if (string.IsNullOrWhiteSpace(text))
                 return 0;
-            return Convert.ToInt32(str1, 16);
+            return Convert.ToInt32(text, 16);
         }
 
         /// <summary>
         /// Null-tolerant wrapper so absent attributes read as an empty string instead of throwing.
         /// </summary>
-        public static string GetValue(this XmlNode node1)
+        public static string GetValue(this XmlNode node)
         {
-            if (node1 == null)
+            if (node == null)
                 return string.Empty;
-            return node1.Value;
+            return node.Value;
         }
 
         /// <summary>
         /// Null-tolerant wrapper so absent elements read as an empty string instead of throwing.
         /// </summary>
-        public static string GetInnerText(this XmlNode node1)
+        public static string GetInnerText(this XmlNode node)
         {
-            if(node1 == null)
+            if(node == null)
                 return string.Empty;
-            return node1.InnerText;
+            return node.InnerText;
         }
     }
 }
